@@ -79,5 +79,28 @@ namespace EngineEvent.Tests
             Assert.Empty(_received);
             Assert.Contains("Unknown mediaId: 7", _error.ToString());
         }
+
+        private class FailingFlogiConnect : StaticMethodAbstraction
+        {
+            public override Ixvera.IFace.Flogi.IFlog ConnectFlogi() => throw new InvalidOperationException("flogi down");
+        }
+
+        [Fact]
+        public async Task A_failing_lifecycle_step_fails_its_task()
+        {
+            var module = new Pri2Module();
+            await module.Init();
+            var original = StaticMethodAbstraction.Instance;
+            StaticMethodAbstraction.Instance = new FailingFlogiConnect();
+            try
+            {
+                var error = await Assert.ThrowsAsync<InvalidOperationException>(() => module.Connect().WaitAsync(TimeSpan.FromSeconds(10)));
+                Assert.Equal("flogi down", error.Message);
+            }
+            finally
+            {
+                StaticMethodAbstraction.Instance = original;
+            }
+        }
     }
 }

@@ -36,8 +36,15 @@ namespace Ixvera.Dvcprx.Dmms.EngineEvent
             _activeObject.Schedule(
                 () =>
                 {
-                    action();
-                    tcs.SetResult(true);
+                    try
+                    {
+                        action();
+                        tcs.SetResult(true);
+                    }
+                    catch (System.Exception e)
+                    {
+                        tcs.SetException(e);
+                    }
                 });
 
             return tcs.Task;
